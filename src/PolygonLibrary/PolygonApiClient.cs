@@ -1,6 +1,7 @@
 using PolygonLibrary.Types;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -16,13 +17,14 @@ namespace PolygonLibrary {
     public class PolygonApiClient {
         /// <summary>
         /// One HttpClient is shared by all calls. The relative URLs below resolve against the
-        /// BaseAddress set in the static constructor.
+        /// BaseAddress set in the static constructor, from the RelayBaseAddress app setting when
+        /// there is one.
         /// </summary>
         private static readonly HttpClient client;
 
         static PolygonApiClient() {
             client = new HttpClient();
-            client.BaseAddress = new Uri("https://stock-functions.example/");
+            client.BaseAddress = new Uri(ConfigurationManager.AppSettings["RelayBaseAddress"] ?? "https://stock-functions.example/");
         }
 
         public static async Task<Stock> GetStockInfoAsync(string ticker) {
