@@ -52,7 +52,7 @@ namespace StockApp.Tests
             ChartArea volume = chart.ChartAreas["VolumeArea"];
             int row = (int)(chart.Height * (volume.Position.Y + volume.Position.Height - 1) / 100);
             int x = Enumerable.Range(0, chart.Width).First(i => chart.HitTest(i, row).PointIndex == index);
-            var ys = Enumerable.Range(0, chart.Height).Where(y => chart.HitTest(x, y).Object is DataPoint p && Candles(form).Contains(p) && p == Candles(form)[index]).ToList();
+            var ys = Enumerable.Range(0, chart.Height).Where(y => chart.HitTest(x, y).Object == Candles(form)[index]).ToList();
             return (x, ys.Min(), ys.Max());
         }
 
@@ -217,12 +217,12 @@ namespace StockApp.Tests
                 Assert.Empty(Ui.Get<List<int>>(form, "SelectedIndices"));
 
                 // From a valley, a second click lower is a down trend.
-                int valley = valleys.First(v => !peaks.Contains(v) && v + 1 < candles.Count);
+                int valley = valleys.First(v => !peaks.Contains(v) && v + 1 < candles.Count && Pixels(form, v + 1).bottom > Pixels(form, v).top);
                 var first = Pixels(form, valley);
                 var second = Pixels(form, valley + 1);
                 ClickChart(form, first.x, first.top);
                 box = Ui.CloseBox();
-                ClickChart(form, second.x, first.top + 1);
+                ClickChart(form, second.x, second.bottom);
                 await box;
                 Assert.Empty(Ui.Get<List<int>>(form, "SelectedIndices"));
 
