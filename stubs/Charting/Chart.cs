@@ -130,9 +130,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             base.OnPaint(e);
             Graphics g = e.Graphics;
+            var frames = ChartAreas.ToDictionary(a => a, FrameOf);
             foreach (ChartArea area in ChartAreas)
             {
-                Frame frame = FrameOf(area);
+                Frame frame = frames[area];
                 g.DrawRectangle(Pens.Gray, Rectangle.Round(frame.Plot));
                 g.DrawString(frame.Max.ToString("0.##"), Font, Brushes.Black, frame.Plot.Left - 58, frame.Plot.Top);
                 g.DrawString(frame.Min.ToString("0.##"), Font, Brushes.Black, frame.Plot.Left - 58, frame.Plot.Bottom - Font.Height);
@@ -148,7 +149,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             }
             foreach (Annotation annotation in Annotations.Where(a => a.Visible))
             {
-                PaintAnnotation(g, annotation);
+                PaintAnnotation(g, frames[AreaOf(annotation.ClipToChartArea)], annotation);
             }
         }
 
@@ -179,9 +180,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
             => series.CustomProperties.Split(',').Select(p => p.Split('='))
                 .Where(p => p.Length == 2 && p[0].Trim() == key).Select(p => p[1].Trim()).FirstOrDefault();
 
-        private void PaintAnnotation(Graphics g, Annotation annotation)
+        private void PaintAnnotation(Graphics g, Frame frame, Annotation annotation)
         {
-            Frame frame = FrameOf(AreaOf(annotation.ClipToChartArea));
             if (annotation is HorizontalLineAnnotation line)
             {
                 float y = frame.Y(line.Y);
