@@ -31,10 +31,11 @@ namespace PolygonLibrary {
             var today = DateTime.Now.ToString("yyyy-MM-dd");
             string url = "stockInfo?date=" + today + "&ticker=" + ticker;
 
-            HttpResponseMessage response = await client.GetAsync(url);
-            Console.WriteLine(response);
+            HttpResponseMessage response = null;
 
             try {
+                response = await client.GetAsync(url);
+                Console.WriteLine(response);
                 // Any non-success status throws here and is handled by the catch below. The "wait
                 // one minute" text is shown for every failing status, not only rate limiting.
                 response.EnsureSuccessStatusCode();
@@ -53,7 +54,8 @@ namespace PolygonLibrary {
                 return stock;
             }
             catch (HttpRequestException ex) {
-                MessageBox.Show($"{response.StatusCode}. {response.ReasonPhrase}. " +
+                // A failed connection leaves no response, so its own message is shown instead.
+                MessageBox.Show((response == null ? ex.Message : $"{response.StatusCode}. {response.ReasonPhrase}") + ". " +
                                 $"Please wait one minute before making more requests.",
                                 "Polygon.io Request Failure",
                                 MessageBoxButtons.OK,
@@ -79,9 +81,10 @@ namespace PolygonLibrary {
             string url = "stockPrices?ticker=" + ticker + "&timeframe=" + timeframe +
                          "&start=" + start + "&end=" + end;
 
-            HttpResponseMessage response = await client.GetAsync(url);
+            HttpResponseMessage response = null;
 
             try {
+                response = await client.GetAsync(url);
                 response.EnsureSuccessStatusCode();
 
                 string responseBody = await response.Content.ReadAsStringAsync();
@@ -103,7 +106,8 @@ namespace PolygonLibrary {
                 return prices;
             }
             catch (HttpRequestException ex) {
-                MessageBox.Show($"{response.StatusCode}. {response.ReasonPhrase}. " +
+                // A failed connection leaves no response, so its own message is shown instead.
+                MessageBox.Show((response == null ? ex.Message : $"{response.StatusCode}. {response.ReasonPhrase}") + ". " +
                                 $"Please wait one minute before making more requests.",
                                 "Polygon.io Request Failure",
                                 MessageBoxButtons.OK,
@@ -118,14 +122,15 @@ namespace PolygonLibrary {
 
             // An empty string means no search filter. A null argument throws here.
             if (searchParamter.Length > 0) {
-                url += "?search=" + searchParamter;
+                url += "?search=" + Uri.EscapeDataString(searchParamter);
             }
 
             List<Stock> stocks = new List<Stock>();
 
-            HttpResponseMessage response = await client.GetAsync(url);
+            HttpResponseMessage response = null;
 
             try {
+                response = await client.GetAsync(url);
                 response.EnsureSuccessStatusCode();
 
                 string responseBody = await response.Content.ReadAsStringAsync();
@@ -142,7 +147,8 @@ namespace PolygonLibrary {
                 }
             }
             catch (HttpRequestException ex) {
-                MessageBox.Show($"{response.StatusCode}. {response.ReasonPhrase}. " +
+                // A failed connection leaves no response, so its own message is shown instead.
+                MessageBox.Show((response == null ? ex.Message : $"{response.StatusCode}. {response.ReasonPhrase}") + ". " +
                                 $"Please wait one minute before making more requests.",
                                 "Polygon.io Request Failure",
                                 MessageBoxButtons.OK,

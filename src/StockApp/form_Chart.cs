@@ -120,6 +120,22 @@ namespace StockApp
         }
 
         /// <summary>
+        /// Rebinding replaces the series points, so each given annotation anchored to a current
+        /// point is moved to the new point at the same index.
+        /// </summary>
+        private void BindDataToChartsKeepingAnchors(IEnumerable<Annotation> annotations)
+        {
+            var points = chart_Stock.Series["CandleStickSeries"].Points;
+            var anchors = annotations.Where(a => points.Contains(a.AnchorDataPoint))
+                .Select(a => (annotation: a, index: points.IndexOf(a.AnchorDataPoint))).ToList();
+            BindDataToCharts();
+            foreach (var anchor in anchors)
+            {
+                anchor.annotation.AnchorDataPoint = points[anchor.index];
+            }
+        }
+
+        /// <summary>
         /// Peak and valley lines are named with their list position, and the prefix lets
         /// ClearAnnotaions find them. They start hidden until "Show Peaks and Valleys" is pressed.
         /// </summary>
@@ -318,7 +334,7 @@ namespace StockApp
                     patternName = "Doji"; break;
                 case "button_Marubozu":
                     patternCheck = candlestick => candlestick.IsMarubozu();
-                    patternName = "Harabozu"; break;
+                    patternName = "Marubozu"; break;
                 case "button_Hammer":
                     patternCheck = candlestick => candlestick.IsHammer();
                     patternName = "Hammer"; break;
@@ -631,7 +647,7 @@ namespace StockApp
             label_TotalBeauty.Text = " Beauty: " + totalBeauty.ToString();
             // Rebinding replaces the series points. The selected points are re-fetched by index
             // afterwards, because the old DataPoint objects no longer carry the blue border.
-            BindDataToCharts();
+            BindDataToChartsKeepingAnchors(chart_Stock.Annotations);
             UpdateSelectedDataPoints();
             foreach (var dataPoint in SelectedDataPoints)
             {
@@ -790,6 +806,8 @@ namespace StockApp
                 }
             }
 
+            // The shown levels are the ones that a later search starts from.
+            fibLevels = bestFibs;
             ClearAnnotaions("Fib");
             var id = 0;
             foreach (double fib in bestFibs)
@@ -805,10 +823,9 @@ namespace StockApp
                 label_TotalBeauty.Text = "Better Beauty Found:\n" + bestBeauty.ToString();
             }
             // The list swap and rebind make the Beauty series show the winning candidate's
-            // per-candle scores.
+            // per-candle scores. The kept hits still point at the points before the rebind.
             FilteredCandleSticks = new List<PolygonLibrary.Types.SmartCandleStick>(bestDataPoints);
-            chart_Stock.DataSource = FilteredCandleSticks;
-            chart_Stock.DataBind();
+            BindDataToChartsKeepingAnchors(chart_Stock.Annotations.Concat(bestHits));
             chart_Stock.Series["CandleStickSeries"]
                 .Points[SelectedIndices[0]]
                 .BorderColor = Color.Blue;

@@ -193,7 +193,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
                 }
                 return;
             }
-            if (annotation.AnchorDataPoint == null) return;
+            // A point that a rebind has replaced has no place in its series any more.
+            if (annotation.AnchorDataPoint == null || !annotation.AnchorDataPoint.Series.Points.Contains(annotation.AnchorDataPoint)) return;
             float x = frame.X(annotation.AnchorDataPoint.Index);
             float anchorY = frame.Y(annotation.AnchorY);
             using (var back = new SolidBrush(annotation.BackColor))

@@ -102,8 +102,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         private Color borderColor;
 
         /// <summary>
-        /// Where the point was bound in its series; it still places annotations anchored to it
-        /// after a rebind.
+        /// Where the point was bound in its series; annotations anchored to it are not drawn once a
+        /// rebind has replaced it.
         /// </summary>
         internal Series Series { get; set; }
         internal int Index { get; set; }

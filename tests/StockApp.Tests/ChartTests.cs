@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -166,6 +167,9 @@ namespace StockApp.Tests
             {
                 var form = await Open();
                 await Show(form, "button_Day");
+                Ui.Click(form, "button_Bullish");
+                // Hits and callouts stay on the points that the chart shows after each rebind.
+                void Anchored() => Assert.All(Annotations<Annotation>(form).Where(a => a.AnchorDataPoint != null), a => Assert.Contains(a.AnchorDataPoint, Candles(form)));
                 var candles = form.FilteredCandleSticks;
                 form.GetValleysAndPeaks(out List<int> peaks, out List<int> valleys);
                 int valley = valleys.First(v => v + 1 < candles.Count && candles[v + 1].High >= candles[v].High);
@@ -175,17 +179,30 @@ namespace StockApp.Tests
                 ClickChart(form, second.x, second.top);
 
                 double low = (double)candles[valley].Low, range = (double)candles[valley + 1].High - low;
-                var levels = Annotations<HorizontalLineAnnotation>(form).Where(a => a.Name.StartsWith("Fib_")).Select(a => a.Y);
-                Assert.Equal(new[] { 0, 0.236, 0.382, 0.5, 0.618, 1 }.Select(l => low + range * l), levels);
+                List<double> Levels() => Annotations<HorizontalLineAnnotation>(form).Where(a => a.Name.StartsWith("Fib_")).Select(a => a.Y).ToList();
+                Assert.Equal(new[] { 0, 0.236, 0.382, 0.5, 0.618, 1 }.Select(l => low + range * l), Levels());
                 Assert.StartsWith(" Beauty: ", Ui.Get<Label>(form, "label_TotalBeauty").Text);
                 double beauty = Beauty(form);
                 Assert.Equal(beauty, Annotations<EllipseAnnotation>(form, "Hit").Count);
                 Assert.Equal(beauty, candles.Sum(c => c.Beauty));
+                Anchored();
 
                 Ui.Click(form, "button_FindBetterBeauty");
                 Assert.InRange(Beauty(form), beauty, double.MaxValue);
                 Assert.Equal(Beauty(form), Annotations<EllipseAnnotation>(form, "Hit").Count);
                 Assert.Equal(6, Annotations<HorizontalLineAnnotation>(form).Count(a => a.Name.StartsWith("Fib_")));
+                Anchored();
+
+                // From the better candle itself nothing better is found, however often asked.
+                int better = Enumerable.Range(valley + 1, candles.Count - valley - 1).First(i => Candles(form)[i].BorderColor == Color.Blue);
+                Ui.Click(form, "button_ClearFib");
+                ClickChart(form, first.x, first.bottom);
+                ClickChart(form, Pixels(form, better).x, Pixels(form, better).top);
+                Ui.Click(form, "button_FindBetterBeauty");
+                var kept = Levels();
+                Ui.Click(form, "button_FindBetterBeauty");
+                Assert.StartsWith("No Better Beauty Found", Ui.Get<Label>(form, "label_TotalBeauty").Text);
+                Assert.Equal(kept, Levels());
 
                 Ui.Click(form, "button_ClearFib");
                 Assert.Empty(Annotations<HorizontalLineAnnotation>(form).Where(a => a.Name.StartsWith("Fib_")));

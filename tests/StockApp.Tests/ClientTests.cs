@@ -71,5 +71,19 @@ namespace StockApp.Tests
                 Assert.Null(stock.Ticker);
             });
         }
+
+        [Fact]
+        public void AnUnreachableRelayShowsTheFailureBoxAndGivesEmptyResults()
+        {
+            Ui.Run(() => Ui.WithoutRelay(async () =>
+            {
+                var box = Ui.CloseBox();
+                Assert.Null((await PolygonApiClient.GetStockInfoAsync("AAPL")).Ticker);
+                Assert.Equal("Polygon.io Request Failure", await box);
+                box = Ui.CloseBox();
+                Assert.Empty(await PolygonApiClient.GetStockPrices("AAPL", "day"));
+                Assert.Equal("Polygon.io Request Failure", await box);
+            }));
+        }
     }
 }

@@ -54,6 +54,22 @@ namespace StockApp.Tests
         }
 
         [Fact]
+        public void AnUnreachableRelayShowsTheFailureBoxOnOpeningAndOnSearch()
+        {
+            Ui.Run(() => Ui.WithoutRelay(async () =>
+            {
+                var box = Ui.CloseBox();
+                var form = new form_Search();
+                form.Show();
+                Assert.Equal("Polygon.io Request Failure", await box);
+                box = Ui.CloseBox();
+                Ui.Click(form, "button_SearchStocks");
+                Assert.Equal("Polygon.io Request Failure", await box);
+                form.Close();
+            }));
+        }
+
+        [Fact]
         public void NameFilterKeepsNamesContainingTheRaisedText()
         {
             Ui.Run(async () =>

@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
@@ -19,10 +20,11 @@ namespace StockApp.Tests
     static class Ui
     {
         private static Control marshal;
+        private static HttpListener relay;
 
         static Ui()
         {
-            Relay.Program.Start(ConfigurationManager.AppSettings["RelayBaseAddress"]);
+            relay = Relay.Program.Start(ConfigurationManager.AppSettings["RelayBaseAddress"]);
             File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MyDatabase.db"));
             Database.CreateDatabaseIfNotExists();
             // The UI thread must not touch Ui's statics while this constructor runs.
@@ -47,6 +49,22 @@ namespace StockApp.Tests
             Task task = null;
             marshal.Invoke((Action)(() => task = body()));
             task.GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// Runs body with the relay stand-in stopped, as when the relay can't be reached.
+        /// </summary>
+        public static async Task WithoutRelay(Func<Task> body)
+        {
+            relay.Stop();
+            try
+            {
+                await body();
+            }
+            finally
+            {
+                relay = Relay.Program.Start(ConfigurationManager.AppSettings["RelayBaseAddress"]);
+            }
         }
 
         public static async Task Until(Func<bool> condition)

@@ -35,14 +35,15 @@ namespace PolygonLibrary.Types {
                 Low = this.Low,
                 UnixTime = this.UnixTime,
                 Volume = this.Volume,
-                Vwap = this.Vwap
+                Vwap = this.Vwap,
+                Ticker = this.Ticker
             };
         }
 
         public bool IsBullish() => Bullish;
         public bool IsBearish() => Bearish;
         public bool IsNeutral() => IsDoji();
-        public bool IsMarubozu() => LowerTail < 0.2m * BodyRange && UpperTail <= 0.2m * BodyRange;
+        public bool IsMarubozu() => LowerTail <= 0.2m * BodyRange && UpperTail <= 0.2m * BodyRange;
         /// <summary>
         /// Accepts either orientation: the body is at most a third of one tail, and the opposite
         /// tail is at most a third of the body.
