@@ -88,8 +88,8 @@ namespace StockApp
                 return;
             }
             ConfigureChartAxes();
-            ClearAnnotaions("Peak");
-            ClearAnnotaions("Valley");
+            ClearAnnotations("Peak");
+            ClearAnnotations("Valley");
             RemoveHits();
             GetValleysAndPeaks(out List<int> peaks, out List<int> valleys);
             AddLinesToChart(peaks, valleys);
@@ -137,12 +137,12 @@ namespace StockApp
 
         /// <summary>
         /// Peak and valley lines are named with their list position, and the prefix lets
-        /// ClearAnnotaions find them. They start hidden until "Show Peaks and Valleys" is pressed.
+        /// ClearAnnotations find them. They start hidden until "Show Peaks and Valleys" is pressed.
         /// </summary>
         private void AddLinesToChart(List<int> peaks, List<int> valleys)
         {
-            ClearAnnotaions("Peak");
-            ClearAnnotaions("Valley");
+            ClearAnnotations("Peak");
+            ClearAnnotations("Valley");
 
             for (int i = 0; i < peaks.Count; i++)
             {
@@ -261,7 +261,7 @@ namespace StockApp
             if (sender is Button button && FilteredCandleSticks != null)
             {
                 DetermineAnnotation(button, out Func<PolygonLibrary.Types.SmartCandleStick, bool> patternCheck, out string patternName);
-                ClearAnnotaions(patternName);
+                ClearAnnotations(patternName);
 
                 for (int i = 0; i < FilteredCandleSticks.Count; i++)
                 {
@@ -362,7 +362,7 @@ namespace StockApp
         /// The "_" suffix keeps a name such as "Fib" from matching unrelated annotations whose
         /// names only start the same way.
         /// </summary>
-        private void ClearAnnotaions(string patternName)
+        private void ClearAnnotations(string patternName)
         {
             List<Annotation> annotationsToRemove = chart_Stock.Annotations
                 .Where(a => a.Name?.StartsWith(patternName + "_") ?? false)
@@ -683,7 +683,7 @@ namespace StockApp
             SelectedDataPoints.Clear();
             SelectedIndices.Clear();
             fibLevels.Clear();
-            ClearAnnotaions("Fib");
+            ClearAnnotations("Fib");
             RemoveHits();
         }
 
@@ -808,7 +808,7 @@ namespace StockApp
 
             // The shown levels are the ones that a later search starts from.
             fibLevels = bestFibs;
-            ClearAnnotaions("Fib");
+            ClearAnnotations("Fib");
             var id = 0;
             foreach (double fib in bestFibs)
             {
