@@ -58,7 +58,7 @@ namespace StockApp
             this.button_FindBetterBeauty = new System.Windows.Forms.Button();
             this.button_PeaksValleys = new System.Windows.Forms.Button();
             this.button_ClearValleyPeak = new System.Windows.Forms.Button();
-            this.textBox1 = new System.Windows.Forms.TextBox();
+            this.textBox_Volume = new System.Windows.Forms.TextBox();
             this.instructionsButton = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.chart_Stock)).BeginInit();
             this.SuspendLayout();
@@ -371,15 +371,15 @@ namespace StockApp
             this.button_ClearValleyPeak.UseVisualStyleBackColor = true;
             this.button_ClearValleyPeak.Click += new System.EventHandler(this.button_ClearValleyPeak_Click);
             // 
-            // textBox1
+            // textBox_Volume
             // 
-            this.textBox1.Location = new System.Drawing.Point(12, 472);
-            this.textBox1.Name = "textBox1";
-            this.textBox1.ReadOnly = true;
-            this.textBox1.Size = new System.Drawing.Size(99, 20);
-            this.textBox1.TabIndex = 35;
-            this.textBox1.Text = "Volume";
-            this.textBox1.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
+            this.textBox_Volume.Location = new System.Drawing.Point(12, 472);
+            this.textBox_Volume.Name = "textBox_Volume";
+            this.textBox_Volume.ReadOnly = true;
+            this.textBox_Volume.Size = new System.Drawing.Size(99, 20);
+            this.textBox_Volume.TabIndex = 35;
+            this.textBox_Volume.Text = "Volume";
+            this.textBox_Volume.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // instructionsButton
             // 
@@ -399,7 +399,7 @@ namespace StockApp
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1453, 748);
             this.Controls.Add(this.instructionsButton);
-            this.Controls.Add(this.textBox1);
+            this.Controls.Add(this.textBox_Volume);
             this.Controls.Add(this.button_ClearValleyPeak);
             this.Controls.Add(this.button_PeaksValleys);
             this.Controls.Add(this.button_FindBetterBeauty);

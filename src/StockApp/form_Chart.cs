@@ -41,7 +41,7 @@ namespace StockApp
         private List<(double x, double y)> PressedPoints { get; set; } = new List<(double x, double y)>();
         private List<int> SelectedIndices { get; set; } = new List<int>();
         private List<double> fibLevels = new List<double>();
-        private TextBox textBox1;
+        private TextBox textBox_Volume;
         private Button instructionsButton;
         private double OriginalBeauty { get; set; } = 0.0;
         public form_Chart(PolygonLibrary.Types.Stock stock)
