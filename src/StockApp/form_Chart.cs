@@ -865,8 +865,8 @@ namespace StockApp
         /// </summary>
         private void AddFibHitAnnotation(DataPoint dataPoint, double anchorOffset)
         {
-            ChartArea xAxis = chart_Stock.ChartAreas[0];
-            double visibleRange = xAxis.AxisX.Maximum - xAxis.AxisX.Minimum;
+            ChartArea chartArea = chart_Stock.ChartAreas[0];
+            double visibleRange = chartArea.AxisX.Maximum - chartArea.AxisX.Minimum;
 
             double desiredY = 20;
 
