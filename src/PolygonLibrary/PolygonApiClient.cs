@@ -117,12 +117,12 @@ namespace PolygonLibrary {
             return new List<SmartCandleStick>();
         }
 
-        public static async Task<List<PolygonLibrary.Types.Stock>> GetTickersAsync(string searchParamter = "") {
+        public static async Task<List<Stock>> GetTickersAsync(string searchParameter = "") {
             string url = "tickers";
 
             // An empty string means no search filter. A null argument throws here.
-            if (searchParamter.Length > 0) {
-                url += "?search=" + Uri.EscapeDataString(searchParamter);
+            if (searchParameter.Length > 0) {
+                url += "?search=" + Uri.EscapeDataString(searchParameter);
             }
 
             List<Stock> stocks = new List<Stock>();
