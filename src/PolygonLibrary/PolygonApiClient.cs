@@ -70,12 +70,10 @@ namespace PolygonLibrary {
         public static async Task<List<SmartCandleStick>> GetStockPrices(string ticker, string timeframe) {
             // The request window runs from two years before now to seven days before now, on the
             // local clock. For example, running on the 15th gives an end date of the 8th.
-            DateTime twoYearsAgoDate = DateTime.Now;
-            twoYearsAgoDate = twoYearsAgoDate.AddYears(-2);
+            DateTime twoYearsAgoDate = DateTime.Now.AddYears(-2);
             var start = twoYearsAgoDate.ToString("yyyy-MM-dd");
 
-            DateTime sevenDaysAgoDate = DateTime.Now;
-            sevenDaysAgoDate = sevenDaysAgoDate.AddDays(-7);
+            DateTime sevenDaysAgoDate = DateTime.Now.AddDays(-7);
             var end = sevenDaysAgoDate.ToString("yyyy-MM-dd");
 
             string url = "stockPrices?ticker=" + ticker + "&timeframe=" + timeframe +
