@@ -48,8 +48,8 @@ namespace PolygonLibrary.Types {
         /// Accepts either orientation: the body is at most a third of one tail, and the opposite
         /// tail is at most a third of the body.
         /// </summary>
-        public bool IsHammer() => BodyRange <= 0.3333333333333333333333333333m * LowerTail && UpperTail <= 0.3333333333333333333333333333m * BodyRange ||
-                                  BodyRange <= 0.3333333333333333333333333333m * UpperTail && LowerTail <= 0.3333333333333333333333333333m * BodyRange;
+        public bool IsHammer() => BodyRange <= (1m / 3) * LowerTail && UpperTail <= (1m / 3) * BodyRange ||
+                                  BodyRange <= (1m / 3) * UpperTail && LowerTail <= (1m / 3) * BodyRange;
         /// <summary>
         /// A candle with all four prices equal is a doji, since 0 &lt;= 0.
         /// </summary>
