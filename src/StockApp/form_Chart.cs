@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using PolygonLibrary.Types;
 using static PolygonLibrary.PolygonApiClient;
 using System.Drawing;
 
@@ -34,9 +35,9 @@ namespace StockApp
         private Button button_FindBetterBeauty;
         private Button button_PeaksValleys;
         private Button button_ClearValleyPeak;
-        private PolygonLibrary.Types.Stock Stock { get; set; }
-        public List<PolygonLibrary.Types.SmartCandleStick> FilteredCandleSticks { get; set; }
-        private Dictionary<string, List<PolygonLibrary.Types.SmartCandleStick>> CandleStickDictionary { get; set; } = new Dictionary<string, List<PolygonLibrary.Types.SmartCandleStick>>();
+        private Stock Stock { get; set; }
+        public List<SmartCandleStick> FilteredCandleSticks { get; set; }
+        private Dictionary<string, List<SmartCandleStick>> CandleStickDictionary { get; set; } = new Dictionary<string, List<SmartCandleStick>>();
         private List<DataPoint> SelectedDataPoints { get; set; } = new List<DataPoint>();
         private List<(double x, double y)> PressedPoints { get; set; } = new List<(double x, double y)>();
         private List<int> SelectedIndices { get; set; } = new List<int>();
@@ -44,7 +45,7 @@ namespace StockApp
         private TextBox textBox_Volume;
         private Button instructionsButton;
         private double OriginalBeauty { get; set; } = 0.0;
-        public form_Chart(PolygonLibrary.Types.Stock stock)
+        public form_Chart(Stock stock)
         {
             InitializeComponent();
             InitializeDatePickers();
@@ -210,14 +211,14 @@ namespace StockApp
         /// </summary>
         private async Task GetPrices(string timeframe)
         {
-            IEnumerable<PolygonLibrary.Types.SmartCandleStick> query;
-            if (CandleStickDictionary.TryGetValue(timeframe, out List<PolygonLibrary.Types.SmartCandleStick> prices))
+            IEnumerable<SmartCandleStick> query;
+            if (CandleStickDictionary.TryGetValue(timeframe, out List<SmartCandleStick> prices))
             {
                 query = FilterDataQuery(prices);
             }
             else
             {
-                prices = await PolygonLibrary.PolygonApiClient.GetStockPrices(Stock.Ticker, timeframe);
+                prices = await GetStockPrices(Stock.Ticker, timeframe);
                 CandleStickDictionary[timeframe] = prices;
                 query = FilterDataQuery(prices);
             }
@@ -228,7 +229,7 @@ namespace StockApp
         /// The bounds are inclusive and compare date parts only, so the time of day from the
         /// pickers is ignored.
         /// </summary>
-        private IEnumerable<PolygonLibrary.Types.SmartCandleStick> FilterDataQuery(List<PolygonLibrary.Types.SmartCandleStick> data)
+        private IEnumerable<SmartCandleStick> FilterDataQuery(List<SmartCandleStick> data)
         => data.Where(p => p.Time.Date >= dateTimePicker_Start.Value.Date && p.Time.Date <= dateTimePicker_End.Value.Date);
 
         private bool IsDatePickersValid()
@@ -260,7 +261,7 @@ namespace StockApp
         {
             if (sender is Button button && FilteredCandleSticks != null)
             {
-                DetermineAnnotation(button, out Func<PolygonLibrary.Types.SmartCandleStick, bool> patternCheck, out string patternName);
+                DetermineAnnotation(button, out Func<SmartCandleStick, bool> patternCheck, out string patternName);
                 ClearAnnotations(patternName);
 
                 for (int i = 0; i < FilteredCandleSticks.Count; i++)
@@ -325,7 +326,7 @@ namespace StockApp
             return calloutAnnotation;
         }
 
-        private void DetermineAnnotation(Button button, out Func<PolygonLibrary.Types.SmartCandleStick, bool> patternCheck, out string patternName)
+        private void DetermineAnnotation(Button button, out Func<SmartCandleStick, bool> patternCheck, out string patternName)
         {
             switch (button.Name)
             {
@@ -609,7 +610,7 @@ namespace StockApp
         /// candle can score several. Each hit also adds an ellipse annotation, so callers must call
         /// RemoveHits before rescoring.
         /// </summary>
-        private double Beauty(PolygonLibrary.Types.SmartCandleStick candleStick, int k)
+        private double Beauty(SmartCandleStick candleStick, int k)
         {
             var hits = 0;
             foreach (double fib in fibLevels)
@@ -824,7 +825,7 @@ namespace StockApp
             }
             // The list swap and rebind make the Beauty series show the winning candidate's
             // per-candle scores. The kept hits still point at the points before the rebind.
-            FilteredCandleSticks = new List<PolygonLibrary.Types.SmartCandleStick>(bestDataPoints);
+            FilteredCandleSticks = new List<SmartCandleStick>(bestDataPoints);
             BindDataToChartsKeepingAnchors(chart_Stock.Annotations.Concat(bestHits));
             chart_Stock.Series["CandleStickSeries"]
                 .Points[SelectedIndices[0]]
