@@ -292,19 +292,19 @@ namespace StockApp
                 MessageBoxIcon.Information);
         }
 
-        private HorizontalLineAnnotation CreateHorizontalAnnotation(bool bullish, double value, int id)
+        private HorizontalLineAnnotation CreateHorizontalAnnotation(bool peak, double value, int id)
         {
             HorizontalLineAnnotation horizontalLineAnnotation = new HorizontalLineAnnotation()
             {
-                Name = bullish ? $"Peak_{id}" : $"Valley_{id}",
-                LineColor = bullish ? Color.Green : Color.Red,
+                Name = peak ? $"Peak_{id}" : $"Valley_{id}",
+                LineColor = peak ? Color.Green : Color.Red,
                 Y = value,
                 AxisY = chart_Stock.ChartAreas[0].AxisY,
                 ClipToChartArea = chart_Stock.ChartAreas[0].Name,
                 IsInfinitive = true,
                 LineWidth = 2,
                 LineDashStyle = ChartDashStyle.Dash,
-                Tag = bullish ? "Peak" : "Valley"
+                Tag = peak ? "Peak" : "Valley"
             };
             return horizontalLineAnnotation;
         }
