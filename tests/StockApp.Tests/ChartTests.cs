@@ -157,6 +157,9 @@ namespace StockApp.Tests
             });
         }
 
+        private static List<double> FibLevels(form_Chart form)
+            => Annotations<HorizontalLineAnnotation>(form).Where(a => a.Name.StartsWith("Fib_")).Select(a => a.Y).ToList();
+
         private static double Beauty(form_Chart form)
             => double.Parse(Ui.Get<Label>(form, "label_TotalBeauty").Text.Split(':').Last());
 
@@ -179,8 +182,7 @@ namespace StockApp.Tests
                 ClickChart(form, second.x, second.top);
 
                 double low = (double)candles[valley].Low, range = (double)candles[valley + 1].High - low;
-                List<double> Levels() => Annotations<HorizontalLineAnnotation>(form).Where(a => a.Name.StartsWith("Fib_")).Select(a => a.Y).ToList();
-                Assert.Equal(new[] { 0, 0.236, 0.382, 0.5, 0.618, 1 }.Select(l => low + range * l), Levels());
+                Assert.Equal(new[] { 0, 0.236, 0.382, 0.5, 0.618, 1 }.Select(l => low + range * l), FibLevels(form));
                 Assert.StartsWith(" Beauty: ", Ui.Get<Label>(form, "label_TotalBeauty").Text);
                 double beauty = Beauty(form);
                 Assert.Equal(beauty, Annotations<EllipseAnnotation>(form, "Hit").Count);
@@ -190,22 +192,23 @@ namespace StockApp.Tests
                 Ui.Click(form, "button_FindBetterBeauty");
                 Assert.InRange(Beauty(form), beauty, double.MaxValue);
                 Assert.Equal(Beauty(form), Annotations<EllipseAnnotation>(form, "Hit").Count);
-                Assert.Equal(6, Annotations<HorizontalLineAnnotation>(form).Count(a => a.Name.StartsWith("Fib_")));
+                Assert.Equal(6, FibLevels(form).Count);
                 Anchored();
 
                 // From the better candle itself nothing better is found, however often asked.
                 int better = Enumerable.Range(valley + 1, candles.Count - valley - 1).First(i => Candles(form)[i].BorderColor == Color.Blue);
                 Ui.Click(form, "button_ClearFib");
                 ClickChart(form, first.x, first.bottom);
-                ClickChart(form, Pixels(form, better).x, Pixels(form, better).top);
+                var betterPixels = Pixels(form, better);
+                ClickChart(form, betterPixels.x, betterPixels.top);
                 Ui.Click(form, "button_FindBetterBeauty");
-                var kept = Levels();
+                var kept = FibLevels(form);
                 Ui.Click(form, "button_FindBetterBeauty");
                 Assert.StartsWith("No Better Beauty Found", Ui.Get<Label>(form, "label_TotalBeauty").Text);
-                Assert.Equal(kept, Levels());
+                Assert.Equal(kept, FibLevels(form));
 
                 Ui.Click(form, "button_ClearFib");
-                Assert.Empty(Annotations<HorizontalLineAnnotation>(form).Where(a => a.Name.StartsWith("Fib_")));
+                Assert.Empty(FibLevels(form));
                 Assert.Empty(Annotations<EllipseAnnotation>(form));
                 form.Close();
             });
@@ -248,9 +251,10 @@ namespace StockApp.Tests
                     .First(i => candles.Skip(valley).Take(i - valley).Any(c => c.High > candles[i].High) && Pixels(form, i).top < first.bottom);
                 ClickChart(form, first.x, first.bottom);
                 box = Ui.CloseBox();
-                ClickChart(form, Pixels(form, after).x, Pixels(form, after).top);
+                var afterPixels = Pixels(form, after);
+                ClickChart(form, afterPixels.x, afterPixels.top);
                 Assert.Equal("Fib Selection Invalid", await box);
-                Assert.Empty(Annotations<HorizontalLineAnnotation>(form).Where(a => a.Name.StartsWith("Fib_")));
+                Assert.Empty(FibLevels(form));
                 form.Close();
             });
         }
